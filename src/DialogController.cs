@@ -409,10 +409,9 @@ public class DialogController : MonoBehaviour {
                 btnPrev.SetActive(true);
             }
 
-            // Hides Next once the page after this one would start at or past MaxLevel; with
-            // StartLevel 1, nine boxes and MaxLevel 10, 1 + 9 = 10 hides Next even though level 10
-            // would be its only entry.
-            if ((StartLevel + LevelBox.Count) >= GameController.GetComponent<GameController>().MaxLevel)
+            // Hides Next once the page after this one would start past MaxLevel; with StartLevel 1,
+            // nine boxes and MaxLevel 10, Next stays for a page whose only entry is level 10.
+            if ((StartLevel + LevelBox.Count) > GameController.GetComponent<GameController>().MaxLevel)
             {
                 btnNext.SetActive(false);
             }

@@ -13,8 +13,7 @@ using System.IO;
 public class GameSetting{
 	public int MaxLevel=1;
 	/// <summary>
-	/// The arrays cover 100 levels. For IsLevel and IsLevelFinish, index n-1 is level n, while
-	/// isStar indexes by the level number itself.
+	/// The arrays cover 100 levels; in each, index n-1 is level n.
 	/// </summary>
 	public bool[] IsLevel = new bool[100];
 	public bool[] IsLevelFinish = new bool[100];
@@ -131,15 +130,15 @@ public class GameSetting{
 	public bool isStar(int pLevelNum,int pStarNum)
 	{
 		try{
-			if(pStarNum==1 && IsLevelStar1[pLevelNum])
+			if(pStarNum==1 && IsLevelStar1[pLevelNum - 1])
 			{
 				return true;
 			}
-			else if(pStarNum==2 && IsLevelStar2[pLevelNum])
+			else if(pStarNum==2 && IsLevelStar2[pLevelNum - 1])
 			{
 				return true;
 			}
-			else if(pStarNum==3 &&IsLevelStar3[pLevelNum])
+			else if(pStarNum==3 &&IsLevelStar3[pLevelNum - 1])
 			{
 				return true;
 			}

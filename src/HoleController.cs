@@ -67,7 +67,7 @@ public class HoleController : MonoBehaviour
         // exactly on FinishPoint.
         float t = (timeLeading - this._RemainTime) / timeLeading;
         Vector3 curretPosition = Vector3.Lerp(StartPoint, FinishPoint, t);
-        transform.position = new Vector3(curretPosition.x, curretPosition.y, transform.position.y);
+        transform.position = new Vector3(curretPosition.x, curretPosition.y, transform.position.z);
         if (transform.position.x == FinishPoint.x && transform.position.y == FinishPoint.y)
         {
             // Reverse direction and restart a full leg from now.

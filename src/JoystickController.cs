@@ -63,9 +63,9 @@ public class JoystickController : MonoBehaviour, IDragHandler, IPointerDownHandl
         float tMoveX = Input.GetAxis("Horizontal");
         float tMoveZ = Input.GetAxis("Vertical");
 
-        // Only positive axis values are taken, so left or down keys never replace the direction.
-        if (tMoveX > 0 || tMoveZ > 0) {
-            Vector3 dir = new Vector3(tMoveX, 0, tMoveZ);
+        // Any non-zero axis value replaces the direction; Vertical is its y.
+        if (tMoveX != 0 || tMoveZ != 0) {
+            Vector3 dir = new Vector3(tMoveX, tMoveZ, 0);
             if (dir.magnitude > 0) {
                 InputDirection = dir;
             }
