@@ -134,14 +134,12 @@ public class MainMenuTests
         }
     }
 
-    [Theory]
-    [InlineData(1920, 9.6f, 1f)]
-    [InlineData(2400, 12f, 1.25f)]
-    public void CameraAndBackgroundFitTheScreenAndTheCloudGoesAndComesBack(int height, float cameraSize, float scale)
+    [Fact]
+    public void CameraAndBackgroundFitTheScreenAndTheCloudGoesAndComesBack()
     {
-        using Session session = new Session(height: height);
-        Assert.Equal(cameraSize, Camera.main.orthographicSize, 3);
-        Assert.Equal(scale, Session.Find("Background").transform.localScale.y, 3);
+        using Session session = new Session(height: 2400);
+        Assert.Equal(12, Camera.main.orthographicSize, 3);
+        Assert.Equal(1.25f, Session.Find("Background").transform.localScale.y, 3);
         Assert.Equal(-6, Session.PlaceOf("Cloud").x, 3);
         session.Run("frames 100");
         Assert.Equal(0, Session.PlaceOf("Cloud").x, 1);

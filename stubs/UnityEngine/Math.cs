@@ -73,7 +73,7 @@ namespace UnityEngine
     /// </summary>
     public struct Quaternion
     {
-        public float x, y, z, w;
+        public float z, w;
 
         public static Quaternion Euler(float x, float y, float z)
         {
@@ -101,26 +101,12 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x, y, width, height;
-
-        public Rect(float x, float y, float width, float height)
-        {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
-        }
+        public float width, height;
     }
 
     public struct Bounds
     {
-        public Vector3 center, size;
-
-        public Bounds(Vector3 center, Vector3 size)
-        {
-            this.center = center;
-            this.size = size;
-        }
+        public Vector3 size;
     }
 
     public static class Mathf

@@ -137,11 +137,11 @@ namespace UnityEngine
         public Rect rect;
         public float pixelsPerUnit;
 
-        public Bounds bounds => new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0));
+        public Bounds bounds => new Bounds { size = new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0) };
 
         public static Sprite Create(string name, float width, float height, float pixelsPerUnit)
         {
-            return new Sprite { name = name, rect = new Rect(0, 0, width, height), pixelsPerUnit = pixelsPerUnit };
+            return new Sprite { name = name, rect = new Rect { width = width, height = height }, pixelsPerUnit = pixelsPerUnit };
         }
     }
 
