@@ -33,7 +33,7 @@ public class CloudController : MonoBehaviour {
         float elapsedTime = FinishTime - Time.time;
         // The parameter goes from 1 down to 0, taking the cloud from StartPosition to
         // FinishPosition over PeriodTime seconds.
-        Vector2 position = Vector3.Lerp(FinishPosition, StartPosition, elapsedTime / PeriodTime);
+        Vector3 position = Vector3.Lerp(FinishPosition, StartPosition, elapsedTime / PeriodTime);
         gameObject.GetComponent<Transform>().transform.position = position;
     }
 

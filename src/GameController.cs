@@ -354,9 +354,9 @@ public class GameController : MonoBehaviour {
 		if (Ball == null) {
 			return;
 		}
-		// Velocity is scaled by Time.deltaTime, e.g. direction (1,0), BallSpeed 300 and deltaTime
-		// 0.02 give 6 units/s. When paused it is zero.
-		Ball.GetComponent<Rigidbody2D> ().velocity = new Vector3 (pDirection.x, pDirection.y, 0) * BallSpeed * Time.deltaTime;	
+		// Velocity is scaled by the fixed physics step, e.g. direction (1,0), BallSpeed 300 and
+		// fixedDeltaTime 0.02 give 6 units/s at any frame rate. When paused, physics stops the ball.
+		Ball.GetComponent<Rigidbody2D> ().velocity = new Vector3 (pDirection.x, pDirection.y, 0) * BallSpeed * Time.fixedDeltaTime;	
 	}
 
 	public void CoinClick()
@@ -382,7 +382,9 @@ public class GameController : MonoBehaviour {
 		if (RemainCoin == 0) {
 		}
 
-		txtRemainCoin.GetComponent<Text> ().text = LanguageSetting.coin+":" + RemainCoin;
+		if (txtRemainCoin != null) {
+			txtRemainCoin.GetComponent<Text> ().text = LanguageSetting.coin+":" + RemainCoin;
+		}
 	
 	}
 	#endregion

@@ -67,7 +67,9 @@ public class GameSetting{
 		{
 			string json = File.ReadAllText(SettingFile());
 			GameSetting tmpVal=JsonUtility.FromJson<GameSetting>(json);
+			MaxLevel=tmpVal.MaxLevel;
 			IsLevel=tmpVal.IsLevel;
+			IsLevelFinish=tmpVal.IsLevelFinish;
 			IsLevelStar1=tmpVal.IsLevelStar1;
 			IsLevelStar2=tmpVal.IsLevelStar2;
 			IsLevelStar3=tmpVal.IsLevelStar3;

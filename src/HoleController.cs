@@ -63,12 +63,12 @@ public class HoleController : MonoBehaviour
         }
         this._RemainTime -= Time.deltaTime;
         float timeLeading = this._FinishTime-this._StartTime;
-        // Vector3.Lerp clamps t to 0..1, so once _RemainTime passes zero the position lands
-        // exactly on FinishPoint.
+        // Vector3.Lerp clamps t to 0..1, so once _RemainTime passes zero the position lands on
+        // FinishPoint, give or take rounding, and t reaches 1.
         float t = (timeLeading - this._RemainTime) / timeLeading;
         Vector3 curretPosition = Vector3.Lerp(StartPoint, FinishPoint, t);
         transform.position = new Vector3(curretPosition.x, curretPosition.y, transform.position.z);
-        if (transform.position.x == FinishPoint.x && transform.position.y == FinishPoint.y)
+        if (t >= 1)
         {
             // Reverse direction and restart a full leg from now.
             Vector3 p = StartPoint;

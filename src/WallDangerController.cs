@@ -71,8 +71,8 @@ public class WallDangerController : MonoBehaviour
         }
         float diff = FinishTime - Time.time;
         // t falls from 1 to 0, so PeriodTime must be positive. With PeriodTime 2 and 0.5 s
-        // elapsed, t is 0.75, a quarter of the way along. The Vector2 cast sets z to 0.
-        Vector2 _position = (Vector2)Vector3.Lerp(FinishPosition, StartPosition, diff / PeriodTime);
+        // elapsed, t is 0.75, a quarter of the way along.
+        Vector3 _position = Vector3.Lerp(FinishPosition, StartPosition, diff / PeriodTime);
         gameObject.GetComponent<Transform>().transform.position = _position;
         gameObject.GetComponent<Transform>().transform.rotation = savedRotation;
     }

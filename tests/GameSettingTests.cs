@@ -15,7 +15,8 @@ public class GameSettingTests
         Assert.True(fresh.isLevelActive(1));
         Assert.False(fresh.isLevelActive(2));
 
-        GameSetting saved = new GameSetting { IsSound = false, Language = "de" };
+        GameSetting saved = new GameSetting { IsSound = false, Language = "de", MaxLevel = 4 };
+        saved.IsLevelFinish[2] = true;
         saved.SetLevelActive(3);
         GameSetting loaded = new GameSetting();
         loaded.LoadSetting();
@@ -23,6 +24,8 @@ public class GameSettingTests
         Assert.False(loaded.isLevelActive(2));
         Assert.False(loaded.IsSound);
         Assert.Equal("de", loaded.Language);
+        Assert.Equal(4, loaded.MaxLevel);
+        Assert.True(loaded.isLevelFinish(3));
         Directory.Delete(Application.persistentDataPath, true);
     }
 

@@ -51,6 +51,10 @@ public class LevelTests
             session.Run("axis " + h + " " + v);
             AssertVelocity(6 * h, 6 * v);
         }
+        Player.FrameTime = 0.04f;
+        session.Run("frames 1");
+        Player.FrameTime = 0.02f;
+        AssertVelocity(6, 0);
     }
 
     [Fact]
@@ -101,6 +105,10 @@ public class LevelTests
         Assert.All(places, p => Assert.Equal(-4, p.y));
         Assert.All(places, p => Assert.Equal(0, p.z));
 
+        Session.Find("MovingBlackHole").GetComponent<HoleController>().FinishPoint.x = -0.1f;
+        session.Run("frames 125");
+        Assert.Equal(1.475f, Session.PlaceOf("MovingBlackHole").x, 1);
+
         session.Run("touch MovingBlackHole");
         Assert.NotNull(Session.Find("dlgFail"));
         Assert.Equal(0, Time.timeScale);
@@ -131,6 +139,10 @@ public class LevelTests
         Assert.Equal((rotator + 270) % 360, Angle("Rotator"), 1);
         Assert.Equal((ball + 110) % 360, Angle("Ball"), 1);
         Assert.Equal(wall + 4, Session.PlaceOf("WallDanger").x, 1);
+        WallDangerController danger = Session.Find("WallDanger").GetComponent<WallDangerController>();
+        danger.StartPosition.z = danger.FinishPosition.z = 1;
+        session.Run("frames 100");
+        Assert.Equal(0, Session.PlaceOf("WallDanger").x, 0);
 
         session.Run("touch WallDanger");
         Assert.NotNull(Session.Find("dlgFail"));

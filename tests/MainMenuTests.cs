@@ -44,6 +44,7 @@ public class MainMenuTests
         Assert.Equal("TROPFEN BALL", Session.TextOf("txtMainMenuLogo"));
         Assert.Equal("SPIEL BEGINNEN", Session.TextOf("btnMainMenuStartGame"));
         Assert.Equal("de", session.Saved().Language);
+        Assert.DoesNotContain("NullReferenceException", session.Output);
         session.Run("click btnMainMenuStartGame");
         Assert.Equal("STUFE AUSWÄHLEN", Session.TextOf("HeadText"));
     }
@@ -147,5 +148,10 @@ public class MainMenuTests
         Assert.Equal(6, Session.PlaceOf("Cloud").x, 1);
         session.Run("frames 201");
         Assert.Equal(-6, Session.PlaceOf("Cloud").x, 1);
+
+        CloudController cloud = Session.Find("Cloud").GetComponent<CloudController>();
+        cloud.StartPosition.z = cloud.FinishPosition.z = 1;
+        session.Run("frames 300");
+        Assert.Equal(0, Session.PlaceOf("Cloud").x, 0);
     }
 }

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class Player
     {
-        const float FrameTime = 0.02f;
+        public static float FrameTime = 0.02f;
         static readonly Dictionary<(Type, string), MethodInfo> Methods = new Dictionary<(Type, string), MethodInfo>();
 
         public static void Reset()
