@@ -14,7 +14,7 @@ public class GameController : MonoBehaviour {
 
 	public string _ScenesLevel = "Level";
 	//Google Ads
-	private float AddLastShowTime, AddPeriod;
+	private float AdLastShowTime, AdPeriod;
 	private InterstitialAd InterstitialAd;
 	private bool ShowInterstitial;
 	private RewardBasedVideoAd RewardBasedVideoAd;
@@ -54,8 +54,8 @@ public class GameController : MonoBehaviour {
 	void Start () {
 		RequestBanner ();
 		RequestInterstitial ();
-		AddPeriod = 60;
-		AddLastShowTime = Time.time;
+		AdPeriod = 60;
+		AdLastShowTime = Time.time;
 		ShowInterstitial = false;
 		// This assignment overrides both the field initializer and any inspector value.
 		MaxLevel = 15;
@@ -182,7 +182,7 @@ public class GameController : MonoBehaviour {
 		InterstitialAd.LoadAd (InterstitialRequest);
 	}
  
-	private void AddShow ()
+	private void ShowAd ()
  {
 
 		// Interstitials are only queued from level 3 on.
@@ -237,19 +237,19 @@ public class GameController : MonoBehaviour {
 
 	public void Fall()
 	{
-		AddShow();
+		ShowAd();
 		SetGamePassive ();
 		DialogFail.GetComponent<DialogController>().Show(false);
 	}
 	public void Fail()
 	{
-		AddShow();
+		ShowAd();
 		SetGamePassive ();
 		DialogFail.GetComponent<DialogController>().Show(false);
 	}
 	public void Win()
 	{
-		AddShow();
+		ShowAd();
 		SetGamePassive ();
 		DialogLevelUp.GetComponent<DialogController>().Show(false);
 		// SetLevelActive writes index LevelNum, so winning level 3 sets IsLevel[3], and
