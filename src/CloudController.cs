@@ -30,10 +30,10 @@ public class CloudController : MonoBehaviour {
             }
             InitializeMove();
         }
-        float elapsedTime = FinishTime - Time.time;
+        float remainingTime = FinishTime - Time.time;
         // The parameter goes from 1 down to 0, taking the cloud from StartPosition to
         // FinishPosition over PeriodTime seconds.
-        Vector3 position = Vector3.Lerp(FinishPosition, StartPosition, elapsedTime / PeriodTime);
+        Vector3 position = Vector3.Lerp(FinishPosition, StartPosition, remainingTime / PeriodTime);
         gameObject.GetComponent<Transform>().transform.position = position;
     }
 

@@ -40,17 +40,16 @@ public class HoleController : MonoBehaviour
         else
         {
             float dist = Vector3.Distance(new Vector3(StartPoint.x, StartPoint.y, 0), new Vector3(FinishPoint.x, FinishPoint.y, 0));
-            float f1 = Vector3.Distance(new Vector3(transform.position.x, transform.position.y, 0), new Vector3(StartPoint.x, StartPoint.y, 0));
-            float f2 = Vector3.Distance(new Vector3(transform.position.x, transform.position.y, 0), new Vector3(FinishPoint.x, FinishPoint.y, 0));
+            float finishDistance = Vector3.Distance(new Vector3(transform.position.x, transform.position.y, 0), new Vector3(FinishPoint.x, FinishPoint.y, 0));
             // Placed mid-route, so it heads back toward StartPoint, with the leg backdated by the
-            // share already covered from FinishPoint. E.g. PeriodTime 4, dist 10, f2 2.5 gives 1 s
-            // elapsed, 3 s left, first t 0.25.
+            // share already covered from FinishPoint. E.g. PeriodTime 4, dist 10, finishDistance
+            // 2.5 gives 1 s elapsed, 3 s left, first t 0.25.
             Vector3 p = StartPoint;
             StartPoint = FinishPoint;
             FinishPoint = p;
-            this._StartTime = Time.time - this.PeriodTime*f2/dist;
+            this._StartTime = Time.time - this.PeriodTime*finishDistance/dist;
             this._FinishTime = this._StartTime + this.PeriodTime;
-            this._RemainTime = this._FinishTime - this._StartTime - this.PeriodTime * f2 / dist;
+            this._RemainTime = this._FinishTime - this._StartTime - this.PeriodTime * finishDistance / dist;
         }
     }
 
@@ -62,12 +61,12 @@ public class HoleController : MonoBehaviour
             return;
         }
         this._RemainTime -= Time.deltaTime;
-        float timeLeading = this._FinishTime-this._StartTime;
+        float legTime = this._FinishTime-this._StartTime;
         // Vector3.Lerp clamps t to 0..1, so once _RemainTime passes zero the position lands on
         // FinishPoint, give or take rounding, and t reaches 1.
-        float t = (timeLeading - this._RemainTime) / timeLeading;
-        Vector3 curretPosition = Vector3.Lerp(StartPoint, FinishPoint, t);
-        transform.position = new Vector3(curretPosition.x, curretPosition.y, transform.position.z);
+        float t = (legTime - this._RemainTime) / legTime;
+        Vector3 currentPosition = Vector3.Lerp(StartPoint, FinishPoint, t);
+        transform.position = new Vector3(currentPosition.x, currentPosition.y, transform.position.z);
         if (t >= 1)
         {
             // Reverse direction and restart a full leg from now.

@@ -61,11 +61,11 @@ public class JoystickController : MonoBehaviour, IDragHandler, IPointerDownHandl
     // Update is called once per frame
     void Update() {
         float tMoveX = Input.GetAxis("Horizontal");
-        float tMoveZ = Input.GetAxis("Vertical");
+        float tMoveY = Input.GetAxis("Vertical");
 
         // Any non-zero axis value replaces the direction; Vertical is its y.
-        if (tMoveX != 0 || tMoveZ != 0) {
-            Vector3 dir = new Vector3(tMoveX, tMoveZ, 0);
+        if (tMoveX != 0 || tMoveY != 0) {
+            Vector3 dir = new Vector3(tMoveX, tMoveY, 0);
             if (dir.magnitude > 0) {
                 InputDirection = dir;
             }

@@ -7,9 +7,9 @@ public class KeyController : MonoBehaviour {
 	void Start () {
 		GameController = GameObject.Find ("GameController");
 
-		GameObject []tmp= GameObject.FindGameObjectsWithTag("Lock");
+		GameObject []Locks= GameObject.FindGameObjectsWithTag("Lock");
 		// The wall is the parent of the first object tagged "Lock".
-		LockedWall = tmp[0].transform.parent.gameObject;
+		LockedWall = Locks[0].transform.parent.gameObject;
 		Debug.Log(LockedWall.name);
 
 	}

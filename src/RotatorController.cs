@@ -18,8 +18,8 @@ public class RotatorController : MonoBehaviour {
 
 		// 360 / RotationPeriod degrees per second gives one turn per period, e.g. a period of 4
 		// turns 90 degrees a second. The period must be nonzero.
-		float RotationAmountPromil = (360 / RotationPeriod) * Time.deltaTime;
-		GetComponent<Rigidbody2D> ().transform.Rotate (isRotateCCW ? Vector3.forward : Vector3.back, RotationAmountPromil);
+		float RotationAmount = (360 / RotationPeriod) * Time.deltaTime;
+		GetComponent<Rigidbody2D> ().transform.Rotate (isRotateCCW ? Vector3.forward : Vector3.back, RotationAmount);
 
 	}
 }

@@ -31,8 +31,8 @@ public class TeleportController : MonoBehaviour {
 		}
 
 		// This uses the same 360 / RotationPeriod rate as RotatorController.
-		float RotationAmountPromil = (360 / RotationPeriod) * Time.deltaTime;
-		GetComponent<Rigidbody2D> ().transform.Rotate (isRotateCCW ? Vector3.forward : Vector3.back, RotationAmountPromil);
+		float RotationAmount = (360 / RotationPeriod) * Time.deltaTime;
+		GetComponent<Rigidbody2D> ().transform.Rotate (isRotateCCW ? Vector3.forward : Vector3.back, RotationAmount);
 	}
 	#region Collision
 

@@ -69,10 +69,10 @@ public class WallDangerController : MonoBehaviour
             }
             InitializeMove();
         }
-        float diff = FinishTime - Time.time;
+        float remainingTime = FinishTime - Time.time;
         // t falls from 1 to 0, so PeriodTime must be positive. With PeriodTime 2 and 0.5 s
         // elapsed, t is 0.75, a quarter of the way along.
-        Vector3 _position = Vector3.Lerp(FinishPosition, StartPosition, diff / PeriodTime);
+        Vector3 _position = Vector3.Lerp(FinishPosition, StartPosition, remainingTime / PeriodTime);
         gameObject.GetComponent<Transform>().transform.position = _position;
         gameObject.GetComponent<Transform>().transform.rotation = savedRotation;
     }
