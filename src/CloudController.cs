@@ -17,11 +17,10 @@ public class CloudController : MonoBehaviour {
     // Update is called once per frame
     void Update() {
         transform.up = Camera.main.transform.up;
-        var tTransform = gameObject.GetComponent<Transform>();
 
         // This exact match only happens when the Lerp parameter clamps to 0 at the end of the
         // period.
-        if (tTransform.position == FinishPosition) {
+        if (transform.position == FinishPosition) {
             if (IsLoop) {
                 // When looping, the two ends are swapped so the cloud moves back the other way.
                 Vector3 Temp_Position = StartPosition;
@@ -34,12 +33,12 @@ public class CloudController : MonoBehaviour {
         // The parameter goes from 1 down to 0, taking the cloud from StartPosition to
         // FinishPosition over PeriodTime seconds.
         Vector3 position = Vector3.Lerp(FinishPosition, StartPosition, remainingTime / PeriodTime);
-        gameObject.GetComponent<Transform>().transform.position = position;
+        transform.position = position;
     }
 
     void InitializeMove() {
         StartTime = Time.time;
         FinishTime = StartTime + PeriodTime;
-        gameObject.GetComponent<Transform>().position = StartPosition;
+        transform.position = StartPosition;
     }
 }

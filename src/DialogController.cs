@@ -307,7 +307,7 @@ public class DialogController : MonoBehaviour {
     {
         // Flips the flag, saves it, applies it to audio, then updates the icon so it matches the
         // stored value.
-        GameController.GetComponent<GameController>().GameSetting.IsSound = GameController.GetComponent<GameController>().GameSetting.IsSound == true ? false : true;
+        GameController.GetComponent<GameController>().GameSetting.IsSound = !GameController.GetComponent<GameController>().GameSetting.IsSound;
         GameController.GetComponent<GameController>().GameSetting.SaveSetting();
         GameController.GetComponent<GameController>().SoundOnOff();
         btnSound.GetComponent<Image>().sprite = GameController.GetComponent<GameController>().GameSetting.IsSound ? btnSoundOn : btnSoundOff;
@@ -359,7 +359,7 @@ public class DialogController : MonoBehaviour {
         if (cbEnglish != null)
         {
             cbEnglish.GetComponentInChildren<Text>().text = GameController.GetComponent<GameController>().LanguageSetting.dialogEnglish;
-            cbEnglish.GetComponent<Toggle>().isOn = GameController.GetComponent<GameController>().GameSetting.Language == "en" ? true : false;
+            cbEnglish.GetComponent<Toggle>().isOn = GameController.GetComponent<GameController>().GameSetting.Language == "en";
             // Language is only overwritten when the saved code matches this toggle, so an unknown
             // saved code leaves the previous value in place.
             Language = GameController.GetComponent<GameController>().GameSetting.Language == "en" ? "en" : Language;
@@ -368,21 +368,21 @@ public class DialogController : MonoBehaviour {
         if (cbTurkish != null)
         {
             cbTurkish.GetComponentInChildren<Text>().text = GameController.GetComponent<GameController>().LanguageSetting.dialogTurkish;
-            cbTurkish.GetComponent<Toggle>().isOn = GameController.GetComponent<GameController>().GameSetting.Language == "tr" ? true : false;
+            cbTurkish.GetComponent<Toggle>().isOn = GameController.GetComponent<GameController>().GameSetting.Language == "tr";
             Language = GameController.GetComponent<GameController>().GameSetting.Language == "tr" ? "tr" : Language;
         }
 
         if (cbGerman != null)
         {
             cbGerman.GetComponentInChildren<Text>().text = GameController.GetComponent<GameController>().LanguageSetting.dialogGerman;
-            cbGerman.GetComponent<Toggle>().isOn = GameController.GetComponent<GameController>().GameSetting.Language == "de" ? true : false;
+            cbGerman.GetComponent<Toggle>().isOn = GameController.GetComponent<GameController>().GameSetting.Language == "de";
             Language = GameController.GetComponent<GameController>().GameSetting.Language == "de" ? "de" : Language;
         }
 
         if (cbPortuguese != null)
         {
             cbPortuguese.GetComponentInChildren<Text>().text = GameController.GetComponent<GameController>().LanguageSetting.dialogPortuguese;
-            cbPortuguese.GetComponent<Toggle>().isOn = GameController.GetComponent<GameController>().GameSetting.Language == "pt" ? true : false;
+            cbPortuguese.GetComponent<Toggle>().isOn = GameController.GetComponent<GameController>().GameSetting.Language == "pt";
             Language = GameController.GetComponent<GameController>().GameSetting.Language == "pt" ? "pt" : Language;
         }
 

@@ -119,7 +119,7 @@ public class GameController : MonoBehaviour {
 			DialogSelectLevel.GetComponent<DialogController> ().Init ();
 		}
 //Level İse
-		if (SceneManager.GetActiveScene ().name.ToString ().Substring (0, 5) == _ScenesLevel) {
+		if (SceneManager.GetActiveScene ().name.Substring (0, 5) == _ScenesLevel) {
 			Ball = GameObject.Find ("Ball");
 			txtLevelNum = GameObject.Find ("txtLevelNum");
 			txtRemainCoin = GameObject.Find ("txtRemainCoin");
@@ -127,7 +127,7 @@ public class GameController : MonoBehaviour {
 			// The count comes from the coins tagged in the scene at start, and CoinClick counts it
 			// down.
 			RemainCoin = GameObject.FindGameObjectsWithTag ("Coin").Length;
-			LevelNum = int.Parse (SceneManager.GetActiveScene ().name.ToString ().Replace (_ScenesLevel, string.Empty));
+			LevelNum = int.Parse (SceneManager.GetActiveScene ().name.Replace (_ScenesLevel, string.Empty));
 			SetGameActive ();
 		}
 			//MainMenu İse
@@ -149,7 +149,7 @@ public class GameController : MonoBehaviour {
 		if (SceneManager.GetActiveScene ().name == _ScenesMainMenu) {
 		}
 		//Level
-		else if (SceneManager.GetActiveScene ().name.ToString ().Substring (0, 5) == _ScenesLevel && isGameActive) {
+		else if (SceneManager.GetActiveScene ().name.Substring (0, 5) == _ScenesLevel && isGameActive) {
 		}
 
 
@@ -195,12 +195,12 @@ public class GameController : MonoBehaviour {
 	#region Menu_Buttons
 	public void MainManuStartGame()
 	{
-		DialogSelectLevel.gameObject.GetComponent<DialogController>().Show(true);
+		DialogSelectLevel.GetComponent<DialogController>().Show(true);
 	}
 
 	public void MainMenuSetting()
 	{
-		DialogPauseSetting.gameObject.GetComponent<DialogController>().Show(true);
+		DialogPauseSetting.GetComponent<DialogController>().Show(true);
 	}
  
 	public void MainMenuQuit()
@@ -339,7 +339,7 @@ public class GameController : MonoBehaviour {
 	#region Dialog_Buttons
 	public	void LevelSelectLevelClick()
 	{
-		DialogSelectLevel.gameObject.GetComponent<DialogController>().Show(true);
+		DialogSelectLevel.GetComponent<DialogController>().Show(true);
 	}
 
 	public void LevelRestartLevelClick()

@@ -19,9 +19,9 @@ public class JoystickController : MonoBehaviour, IDragHandler, IPointerDownHandl
         Color tJoystickColor = gameObject.GetComponent<Image>().color;
         tJoystickColor.a = 0.6f;
         gameObject.GetComponent<Image>().color = tJoystickColor;
-        tJoystickColor = JoystickBall.gameObject.GetComponent<Image>().color;
+        tJoystickColor = JoystickBall.GetComponent<Image>().color;
         tJoystickColor.a = 0.3f;
-        JoystickBall.gameObject.GetComponent<Image>().color = tJoystickColor;
+        JoystickBall.GetComponent<Image>().color = tJoystickColor;
     }
 
     public virtual void OnDrag(PointerEventData pPED) {

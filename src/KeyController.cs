@@ -19,7 +19,7 @@ public class KeyController : MonoBehaviour {
 		
 		// Both trigger and solid colliders are handled. The ball touching the key hides both the
 		// wall and the key.
-		if (col.gameObject.name.ToString () == "Ball") {
+		if (col.gameObject.name == "Ball") {
 			LockedWall.SetActive (false);
 			gameObject.SetActive(false);
 		}
@@ -28,7 +28,7 @@ public class KeyController : MonoBehaviour {
 
 	void OnCollisionEnter2D(Collision2D col)
 	{
-		if (col.gameObject.name.ToString () == "Ball") {
+		if (col.gameObject.name == "Ball") {
 			LockedWall.SetActive (false);
 			gameObject.SetActive(false);
 		}

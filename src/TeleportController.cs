@@ -43,7 +43,7 @@ public class TeleportController : MonoBehaviour {
 		if (Time.time < TeleportWaittimeFinish) {
 			return;
 		}
-		if (col.gameObject.name.ToString () == "Ball") {
+		if (col.gameObject.name == "Ball") {
 			TeleportWaittimeFinish = Time.time + TeleportWaitTime;
 			OtherTeleport.GetComponent<TeleportController> ().TeleportWaittimeFinish = Time.time + TeleportWaitTime;
 			col.gameObject.transform.position = OtherTeleport.transform.position;

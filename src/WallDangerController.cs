@@ -55,10 +55,10 @@ public class WallDangerController : MonoBehaviour
     /// </summary>
     void Update()
     {
-        var savedRotation = gameObject.GetComponent<Transform>().rotation;
+        var savedRotation = transform.rotation;
         transform.up = Camera.main.transform.up;
         // Lerp clamps t at 0 once FinishTime passes, so the wall lands exactly on FinishPosition.
-        if (gameObject.GetComponent<Transform>().position == FinishPosition)
+        if (transform.position == FinishPosition)
         {
             // Without IsLoop the wall jumps back to StartPosition and repeats the run.
             if (IsLoop)
@@ -73,8 +73,8 @@ public class WallDangerController : MonoBehaviour
         // t falls from 1 to 0, so PeriodTime must be positive. With PeriodTime 2 and 0.5 s
         // elapsed, t is 0.75, a quarter of the way along.
         Vector3 _position = Vector3.Lerp(FinishPosition, StartPosition, remainingTime / PeriodTime);
-        gameObject.GetComponent<Transform>().transform.position = _position;
-        gameObject.GetComponent<Transform>().transform.rotation = savedRotation;
+        transform.position = _position;
+        transform.rotation = savedRotation;
     }
 
     /// <summary>
@@ -85,7 +85,7 @@ public class WallDangerController : MonoBehaviour
     {
         // This is checked here and on collision, so touching the ball fails the round whether or
         // not this collider is a trigger.
-        if (col.gameObject.name.ToString() == "Ball")
+        if (col.gameObject.name == "Ball")
         {
             this.GameController.GetComponent<GameController>().Fail();
         }
@@ -93,7 +93,7 @@ public class WallDangerController : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D col)
     {
-        if (col.gameObject.name.ToString() == "Ball")
+        if (col.gameObject.name == "Ball")
         {
             this.GameController.GetComponent<GameController>().Fail();
         }
@@ -106,6 +106,6 @@ public class WallDangerController : MonoBehaviour
     {
         StartTime = Time.time;
         FinishTime = StartTime + PeriodTime;
-        gameObject.GetComponent<Transform>().position = StartPosition;
+        transform.position = StartPosition;
     }
 }
