@@ -119,7 +119,7 @@ public class GameController : MonoBehaviour {
 			DialogSelectLevel.GetComponent<DialogController> ().Init ();
 		}
 //Level İse
-		if (SceneManager.GetActiveScene ().name.Substring (0, 5) == _ScenesLevel) {
+		if (SceneManager.GetActiveScene ().name.Substring (0, _ScenesLevel.Length) == _ScenesLevel) {
 			Ball = GameObject.Find ("Ball");
 			txtLevelNum = GameObject.Find ("txtLevelNum");
 			txtRemainCoin = GameObject.Find ("txtRemainCoin");
@@ -149,7 +149,7 @@ public class GameController : MonoBehaviour {
 		if (SceneManager.GetActiveScene ().name == _ScenesMainMenu) {
 		}
 		//Level
-		else if (SceneManager.GetActiveScene ().name.Substring (0, 5) == _ScenesLevel && isGameActive) {
+		else if (SceneManager.GetActiveScene ().name.Substring (0, _ScenesLevel.Length) == _ScenesLevel && isGameActive) {
 		}
 
 
