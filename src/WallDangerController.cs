@@ -1,47 +1,47 @@
 using UnityEngine;
 
 /// <summary>
-/// 危ない壁（動く壁）のコントローラー。
+/// Controller of the danger wall, a wall that moves.
 /// </summary>
 public class WallDangerController : MonoBehaviour
 {
     /// <summary>
-    /// ゲームのコントローラー。
+    /// The game's controller.
     /// </summary>
     public GameObject GameController;
 
     /// <summary>
-    /// 始まりの位置。
+    /// Where the move starts.
     /// </summary>
     public Vector3 StartPosition;
 
     /// <summary>
-    /// 終わりの位置。
+    /// Where the move ends.
     /// </summary>
     public Vector3 FinishPosition;
 
     /// <summary>
-    /// 移動にかかる秒数。
+    /// Seconds the move takes.
     /// </summary>
     public float PeriodTime;
 
     /// <summary>
-    /// ループするかどうか。
+    /// Whether the wall goes back and forth.
     /// </summary>
     public bool IsLoop;
 
     /// <summary>
-    /// 開始時間。
+    /// When the move started.
     /// </summary>
     private float StartTime;
 
     /// <summary>
-    /// 終了時間。
+    /// When the move ends.
     /// </summary>
     private float FinishTime;
 
     /// <summary>
-    /// 初期化時に1回だけ動く関数。
+    /// Runs once, before the first Update.
     /// </summary>
     void Start()
     {
@@ -51,7 +51,7 @@ public class WallDangerController : MonoBehaviour
     }
 
     /// <summary>
-    /// 毎フレーム動く関数。
+    /// Runs every frame.
     /// </summary>
     void Update()
     {
@@ -78,9 +78,9 @@ public class WallDangerController : MonoBehaviour
     }
 
     /// <summary>
-    /// 物と接触した瞬間に動く関数。
+    /// Runs when something touches the wall.
     /// </summary>
-    /// <param name="col">接触した物。</param>
+    /// <param name="col">What touched it.</param>
     void OnTriggerEnter2D(Collider2D col)
     {
         // This is checked here and on collision, so touching the ball fails the round whether or
@@ -100,7 +100,7 @@ public class WallDangerController : MonoBehaviour
     }
 
     /// <summary>
-    /// 移動の初期化。
+    /// Starts a move from StartPosition.
     /// </summary>
     private void InitializeMove()
     {
